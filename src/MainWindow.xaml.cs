@@ -138,7 +138,7 @@ namespace Battleship
             StartButton.IsEnabled = true;
         }
 
-        private async void ComputerMove()
+        private void ComputerMove()
         {
             int x, y;
             do
@@ -164,12 +164,6 @@ namespace Battleship
             {
                 AnimateButton(playerButtons[x, y], Brushes.Gray);
                 playerButtons[x, y].IsEnabled = false;
-            }
-
-            if (enemyHits < 5)
-            {
-                await System.Threading.Tasks.Task.Delay(500);
-                ComputerMove();
             }
         }
 
