@@ -71,6 +71,11 @@ namespace Battleship
 
         private async void EnemyButton_Click(object sender, RoutedEventArgs e)
         {
+            if (StartButton.IsEnabled)
+            {
+                return;
+            }
+
             Button button = sender as Button;
             Point position = (Point)button.Tag;
             int x = (int)position.X;
@@ -95,8 +100,13 @@ namespace Battleship
                 button.IsEnabled = false;
             }
 
+            EnemyField.IsEnabled = false;
             await System.Threading.Tasks.Task.Delay(500);
-            ComputerMove();
+            EnemyField.IsEnabled = true;
+            if (!button.IsEnabled) // a Reset during the delay enabled the cell again: no shot at the new board
+            {
+                ComputerMove();
+            }
         }
 
         private void PlaceEnemyShips()
