@@ -1,6 +1,6 @@
 using System.Windows;
 
-namespace бій_морів89890
+namespace Battleship
 {
     public partial class App : Application
     {
